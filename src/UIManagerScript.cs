@@ -2,6 +2,11 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
 public class UIManagerScript : MonoBehaviour {
+	// A game that ended or was left while paused leaves time frozen, which would keep the music paused.
+	void Start () {
+		Time.timeScale = 1;
+	}
+
 	/// <summary>
 	/// On the main menu Escape quits. The other scenes use Escape to return here.
 	/// </summary>
