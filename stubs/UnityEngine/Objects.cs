@@ -230,9 +230,9 @@ namespace UnityEngine {
 		public static Vector3 operator *(float d, Vector3 a) => a * d;
 	}
 
+	// Sprites are not drawn, so a pivot and a rectangle are never read.
 	public struct Vector2 {
-		public float x, y;
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
+		public Vector2(float x, float y) {}
 	}
 
 	public struct Quaternion {
@@ -240,7 +240,6 @@ namespace UnityEngine {
 	}
 
 	public struct Rect {
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect(float x, float y, float width, float height) {}
 	}
 }
