@@ -13,7 +13,7 @@ public class MusicPlayer : MonoBehaviour {
 	/// </summary>
 	private void playMusic () {
 		AudioSource[] soundPlayers = gameObject.GetComponents<AudioSource>();
-		AudioSource music = soundPlayers[(int) (Random.value * soundPlayers.Length)];
+		AudioSource music = soundPlayers[Random.Range(0, soundPlayers.Length)];
 		Invoke("playMusic", music.clip.length);
 		music.Play();
 	}

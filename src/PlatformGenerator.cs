@@ -14,11 +14,12 @@ public class PlatformGenerator : MonoBehaviour {
 	private double last_gen_time;
 	private double random_gen_time;
 	private float cameraSize;
+	private float cameraAspect;
 	
 	public GameObject plat;
 	
 	void Start () {
-        var cameraAspect = Camera.allCameras[0].aspect;
+        cameraAspect = Camera.allCameras[0].aspect;
         cameraSize = Camera.allCameras[0].orthographicSize;
         // Added width is 30–60% of the visible half-width (aspect × orthographic size).
         PLAT_MIN_SIZE = 0.3f * cameraAspect * cameraSize;
@@ -28,7 +29,7 @@ public class PlatformGenerator : MonoBehaviour {
 	
 	void Update () {
 		if(random_gen_time + last_gen_time <= Time.time) {
-			var x = Random.value * cameraSize * 2 - cameraSize;
+			var x = Random.value * cameraAspect * cameraSize * 2 - cameraAspect * cameraSize;
 			var newPlat = (GameObject) Instantiate(plat, new Vector3(x, -1 * cameraSize, 0), Quaternion.identity);
 			var scaleMag = Random.value * (PLAT_MAX_SIZE - PLAT_MIN_SIZE) + PLAT_MIN_SIZE;
 			newPlat.transform.localScale += new Vector3(scaleMag, 0, 0);

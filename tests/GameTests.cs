@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -227,13 +228,15 @@ public class GameTests {
 	[Fact]
 	public void PlatformsRiseFromTheBottomEdgeAndGoOffScreen() {
 		StartGame();
-		GameObject platform = null;
-		// One that spawns within the view's width: the generator also spawns them beyond it.
-		while (platform == null) {
+		var spawned = new List<GameObject>();
+		while (spawned.Count < 10) {
 			var before = Host.objects.ToArray();
 			Survive(Host.Step);
-			platform = Host.objects.Except(before).FirstOrDefault(o => o.name == "Platform(Clone)" && Math.Abs(o.transform.position.x) < 2);
+			spawned.AddRange(Host.objects.Except(before).Where(o => o.name == "Platform(Clone)"));
 		}
+		// Across the portrait view's width, 5 × 9/16 either side of the middle.
+		Assert.All(spawned, p => Assert.InRange(p.transform.position.x, -45 / 16f, 45 / 16f));
+		var platform = spawned[^1];
 		Assert.Equal(-5f, platform.transform.position.y);
 		Assert.InRange(platform.transform.localScale.x, 1 + 0.3f * 45 / 16, 1 + 0.6f * 45 / 16);
 		Survive(0.5f);

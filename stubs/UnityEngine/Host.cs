@@ -131,6 +131,7 @@ namespace UnityEngine {
 	public static class Random {
 		private static readonly System.Random source = new System.Random();
 		public static float value => (float) source.NextDouble();
+		public static int Range(int min, int max) => source.Next(min, max);
 	}
 
 	public static class Mathf {
