@@ -26,7 +26,7 @@ public class FirstTimeSetup : MonoBehaviour {
 			PlayerPrefs.SetInt("0bought", 1);
 		}
 		if(!PlayerPrefs.HasKey("CurrentCharacter")) {
-			PlayerPrefs.SetString("CurrentCharacter", 0.ToString());
+			PlayerPrefs.SetString("CurrentCharacter", "0");
 		}
 	}
 	

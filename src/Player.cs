@@ -140,7 +140,7 @@ public class Player : MonoBehaviour {
         score = (int)((Time.time - startTime) * SCORE_PER_SECOND * 
 					(MINIMUM_DIFFICULTY_SCORE + PlayerPrefs.GetFloat("Difficulty")) * 
 					DIFFICULTY_MULTIPLIER);
-		if(PlayerPrefs.GetString("CurrentCharacter") == 10.ToString()) {
+		if(PlayerPrefs.GetString("CurrentCharacter") == "10") {
 			score *= 2;
 		}
 		scoreDisplay.text = "Score: " + score + "m";
