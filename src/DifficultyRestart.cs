@@ -6,7 +6,7 @@ public class DifficultyRestart : MonoBehaviour {
 	private Slider difficulty;
 	
 	void Start () {
-		difficulty = gameObject.GetComponent < Slider>();
+		difficulty = gameObject.GetComponent<Slider>();
 		difficulty.value = PlayerPrefs.GetFloat("Difficulty");
 	}
 	
